@@ -17,7 +17,7 @@ public class Powerup : SignalNode {
 	/// Counts down while a power is active and is reset to 10 whenever one expires.
 	/// </summary>
 	private float timer = 10;
-	Powerup.Powered powerType;
+	public Powerup.Powered powerType;
 	float satelliteSpeedMultiplier = 0.5f;
 	float signalSpeedMultiplier = 2.0f;
 

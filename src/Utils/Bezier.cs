@@ -64,7 +64,7 @@ namespace Utils
 
                 // Rounding to three decimals lets an index like 2.9999 reach 3.0 and return the
                 // end point exactly.
-                _i = Math.Round(_i, 3);
+                _i = System.Math.Round(_i, 3);
 
                 //if the index is the last point, return the last point
                 if(((int)_i + 1) >= mListPoints.Count) {

@@ -32,7 +32,7 @@ namespace Utils
             {
                 // A negative degree at x = 0 gives infinity; degree 2 with coefficient 3 at x = 2
                 // gives 12.
-                return Coefficient * Math.Pow(_x, Degree);
+                return Coefficient * System.Math.Pow(_x, Degree);
             }
 
             public override string ToString()
@@ -57,7 +57,7 @@ namespace Utils
             public override double Evaluate(double _x)
             {
                 // XOffset is in periods, not x units, so 0.25 shifts by a quarter cycle.
-                return Amplitude * Math.Sin((_x / Period + XOffset) * 2 * Math.PI);
+                return Amplitude * System.Math.Sin((_x / Period + XOffset) * 2 * System.Math.PI);
             }
 
             public override string ToString()
@@ -86,7 +86,7 @@ namespace Utils
             public override double Evaluate(double _x)
             {
                 // Base 2, coefficient 3, scale 1, offset 0 at x = 3 gives 3 * 8 = 24.
-                return Coefficient * Math.Pow(Base, ((_x * XScale) + XOffset));
+                return Coefficient * System.Math.Pow(Base, ((_x * XScale) + XOffset));
             }
 
             public override string ToString()
@@ -147,8 +147,11 @@ namespace Utils
         {
             StringBuilder sb = new StringBuilder();
 
-            // Terms are joined with no separator or sign, so the text is for display only.
+            // Terms are joined with " + ", so the text is for display only.
             foreach(Term term in Terms) {
+                if(sb.Length > 0) {
+                    sb.Append(" + ");
+                }
                 sb.Append(term.ToString());
             }
 

@@ -18,8 +18,8 @@ namespace Utils {
                 return angle;
             }
             // Atan only covers the right half-plane, so shift by 180 toward zero: (-1, 1) gives
-            // -45 + 180 = 135.
-            return angle - Mathf.Sign(angle) * 180;
+            // -45 + 180 = 135, and (-1, 0) gives 180.
+            return angle + (y < 0 ? -180 : 180);
         }
 
         public static float VectorToAngle(Vector2 _vect) {
