@@ -27,6 +27,7 @@ public class PlayTests {
     public void SatelliteTurnsAtTheBoundsAndSways() {
         Play();
         SatelliteScript satellite = SatelliteSpawnScript.instance.satelliteArray[0].GetComponent<SatelliteScript>();
+        satellite.transform.position = new Vector3(100, 0, 0);
         satellite.moveDir = 1;
         Host.Run(1);
         Assert.Equal(-1, satellite.moveDir);
