@@ -15,6 +15,7 @@ public static class Example {
 
     public static void Main() {
         Build();
+        Host.Run(1);
         Print();
         string line;
         while((line = Console.ReadLine()) != null) {
