@@ -34,7 +34,7 @@ public class PlayerKeyButton : MonoBehaviour {
         RefreshText();
     }
 
-    void FixedUpdate() {
+    void Update() {
         // Only the waiting button polls, so a key press is never consumed by two buttons.
         if(waitingForPlayer == player) {
             foreach(KeyCode kCode in Enum.GetValues(typeof(KeyCode))) {
@@ -55,7 +55,7 @@ public class PlayerKeyButton : MonoBehaviour {
 
                         waitingForPlayer = 0;
                     }
-                    // Only the first pressed key in enum order is taken each step.
+                    // Only the first pressed key in enum order is taken each frame.
                     break;
                 }
             }

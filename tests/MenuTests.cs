@@ -71,6 +71,12 @@ public class MenuTests {
         Host.Run(1);
         Assert.Equal("A", label.text);
         Assert.Equal(new Color(1, 1, 1), Normal("Player2KeyButton"));
+
+        // A press in a frame with no physics step still rebinds.
+        Click("Player2KeyButton");
+        Host.Press(KeyCode.C);
+        Host.Run(1, false);
+        Assert.Equal("C", label.text);
     }
 
     [Fact]
