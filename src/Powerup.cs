@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Holds one timed power-up; each active type reverts to None after 10 seconds.
 /// </summary>
-public class Powerup : SignalNode {
+public class Powerup : MonoBehaviour {
 
 	public enum Powered
 	{
