@@ -200,7 +200,7 @@ namespace Utils
             /// </summary>
             public static explicit operator Point(UnityEngine.Vector2 _vec)
             {
-                return (new Point((double)_vec.x, (double)_vec.y));
+                return (new Point(_vec.x, _vec.y));
             }
 
             /// <summary>
